@@ -1,0 +1,6 @@
+/// <summary>
+/// The valve's structure view.
+/// </summary>
+public class Structure : DeviceRunSubWindow
+{
+}
