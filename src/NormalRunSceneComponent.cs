@@ -21,6 +21,7 @@ public class NormalRunSceneComponent : SceneComponent
     private bool isClose = false;
     [SerializeField]
     private bool isEnter = true;
+    private Sequence _sequence;
     public override void StartComponent()
     {
         jzf_sl_sl = GetEntity<Transform>("jzf_sl_sl");
@@ -87,7 +88,7 @@ public class NormalRunSceneComponent : SceneComponent
             // SetLoops(1) plays the sequence once; the rise offsets are read from the current
             // local positions, so a second rise before a lowering would stack another 0.075 on
             // top.
-            DOTween.Sequence()
+            _sequence = DOTween.Sequence()
                  .Append(O1)  // 第一个动画：旋转
                  .Join(O2)   // 第二个动画：移动 Y
                  .Join(O3)   // 第三个动画：移动 Y
@@ -148,7 +149,7 @@ public class NormalRunSceneComponent : SceneComponent
             Tween C3 = jzf_sl_fb.DOLocalMoveY(jzf_sl_fb.localPosition.y - 0.075f, 0.4f).SetEase(Ease.Linear);
             Tween C4 = jzf_fbdp.DOLocalMoveY(jzf_fbdp.localPosition.y - 0.075f, 0.4f).SetEase(Ease.Linear);
             Tween C5 = jzf_sl_sl.DOLocalMoveY(jzf_sl_sl.localPosition.y - 0.075f, 0.4f).SetEase(Ease.Linear);
-            DOTween.Sequence()
+            _sequence = DOTween.Sequence()
                 .Append(C1)  // 第一个动画：旋转
                 .Join(C2)   // 第二个动画：移动 Y
                 .Join(C3)   // 第三个动画：移动 Y
@@ -229,11 +230,17 @@ public class NormalRunSceneComponent : SceneComponent
     [AddListenerEvent]
     private void OnEnd()
     {
-        // Both handlers are removed because the scene can end during either step.
+        // Both handlers, the pending tasks and the playing sequence are stopped because the scene
+        // can end during either step.
         GetEntity<BoxCollider>("jzf_sl_sl").enabled = false;
         GetEntity<MeshOutline>("jzf_sl_sl").enabled = false;
         GetEntity<Interactable>("jzf_sl_sl").OnClick.RemoveListener(Step1Click);
         GetEntity<Interactable>("jzf_sl_sl").OnClick.RemoveListener(Step2Click);
+        DeleteTask("Water1Flow");
+        DeleteTask("PlayAnimation");
+        DeleteTask("WaterDisAppear");
+        DeleteTask("ArrowDisAppear");
+        _sequence?.Kill(true);
 
 
         DisplayEntity(true, "jzf_ft_a");

@@ -134,6 +134,15 @@ namespace DG.Tweening
             });
         }
 
+        public static void Kill(this Tween tween, bool complete = false)
+        {
+            if (complete)
+            {
+                tween.Goto(float.MaxValue);
+            }
+            DOTween.playing.Remove(tween);
+        }
+
         // Every tween here moves linearly, the only ease that the project asks for.
         public static Tween SetEase(this Tween tween, Ease ease)
         {

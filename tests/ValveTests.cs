@@ -38,6 +38,17 @@ public class NormalRunTest : SceneTest
     }
 
     [Fact]
+    public void ReturnDuringRiseStopsItAndItsTasks()
+    {
+        Tap(Handwheel);
+        Tap("NormalRun/Return");
+        Run("wait 1");
+        Assert.Equal(Rest, Position("Valve/jzf_sl_fg").y, 4);
+        Run("wait 3");
+        Assert.False(Outlined("jzf_sl_sl"));
+    }
+
+    [Fact]
     public void HandwheelDoesNothingAfterBoolIdle()
     {
         ListenerFrameComponent.Instance.TriggerEvent("BoolIdle");
