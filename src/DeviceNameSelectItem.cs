@@ -11,9 +11,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Hotfix_UI;
 using SuperScrollView;
-using TMPro;
-using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// One row of the device name list; shows a selected or unselected frame and reports clicks to the
