@@ -158,8 +158,6 @@ public class NormalRunSceneComponent : SceneComponent
                 .SetLoops(1);
 
 
-            GetEntity<Animator>("tx1_Effect");
-
             //展示消失
             AddTask("WaterDisAppear", 0, 1, null, null, () =>
             {
